@@ -55,7 +55,7 @@ public class Fireball : MonoBehaviour
             case "NPC":
                 if (!collide.gameObject.GetComponent<ObjectProperties>())
                     return;
-                collide.gameObject.GetComponent<RagdollObjectRefrence>().ActivateRagdoll();
+                collide.gameObject.GetComponent<RagdollTest>().Kill();
                 if (!collide.gameObject.GetComponent<ObjectProperties>().isHit)
                 {
                     // NPCs score by tag, not by name.
@@ -89,7 +89,7 @@ public class Fireball : MonoBehaviour
                 }
                 else
                 {
-                    collide.gameObject.GetComponent<RagdollObjectRefrence>().ActivateRagdoll();
+                    collide.gameObject.GetComponent<RagdollTest>().Kill();
                     References.Instance._pointManager.PointsSystem("Robot");
                 }
                 break;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Persistent singleton with three AudioSources: sfx for overlapping one-shots, and bgm and env for
 /// one looping clip each.
 /// </summary>
-public class SoundManagerNew : SingletonForScripts<SoundManagerNew>
+public class SoundManager : SingletonForScripts<SoundManager>
 {
     public enum BGM
     {
@@ -81,6 +81,18 @@ public class SoundManagerNew : SingletonForScripts<SoundManagerNew>
     [SerializeField] private AudioClip buttonClick;
     [SerializeField] private AudioClip collectible;
     [SerializeField] private AudioClip upgrade;
+
+    [SerializeField] private AudioClip waterSplash;
+    [SerializeField] private AudioClip thud;
+    [SerializeField] private AudioClip transformation;
+    [SerializeField] private AudioClip fireBallAttack;
+    [SerializeField] private AudioClip fireBreathAttack;
+    [SerializeField] private AudioClip bombExplosion;
+
+    /// <summary>
+    /// The police cars' siren source. The result screens mute it and clear its clip.
+    /// </summary>
+    public AudioSource policeCarAudioSource;
 
     public bool isDualAudio = false;
 
@@ -288,4 +300,110 @@ public class SoundManagerNew : SingletonForScripts<SoundManagerNew>
     {
         bgmAudioSource.mute = false;
     }
+
+    public void MuteMusic()
+    {
+        MuteBGM();
+    }
+
+    public void UnMuteMusic()
+    {
+        UnMuteBGM();
+    }
+
+    public void MuteSound()
+    {
+        MuteSFX();
+    }
+
+    public void UnMuteSound()
+    {
+        UnMuteSFX();
+    }
+
+    /// <summary>
+    /// Mutes the music and the environment loop but leaves the effects source, so a result
+    /// screen's one-shot is still heard.
+    /// </summary>
+    public void muteMusicExceptEffectSource()
+    {
+        bgmAudioSource.mute = true;
+        envAudioSource.mute = true;
+    }
+
+    public void setGameLevelSounds(GameManager.SoundState soundState)
+    {
+        SetStateBasedBGM(soundState);
+    }
+
+    /// <summary>
+    /// Plays the one-shot of GameManager's current SoundState. NONE, like any state without a
+    /// clip, plays nothing.
+    /// </summary>
+    public void PlaySound()
+    {
+        switch (SingeltonBase<GameManager>.Instance.GetSoundState())
+        {
+            case GameManager.SoundState.BUTTONCLICKSOUND:
+                PlayGameSound(GameSound.BUTTON_CLICK);
+                break;
+            case GameManager.SoundState.LEVELCOMPLETIONSOUND:
+                PlayGameSound(GameSound.LEVEL_SUCCESS);
+                break;
+            case GameManager.SoundState.LEVELFAIL:
+                PlayGameSound(GameSound.LEVEL_FAIL);
+                break;
+            case GameManager.SoundState.PLAYEREATSOUND:
+                PlayPlayerSound(PlayerSound.PLAYER_EAT);
+                break;
+            case GameManager.SoundState.WATERSPLASHSOUND:
+                sfxAudioSource.PlayOneShot(waterSplash);
+                break;
+            case GameManager.SoundState.THUDSOUND:
+                sfxAudioSource.PlayOneShot(thud);
+                break;
+        }
+    }
+
+    public void TransformationSound()
+    {
+        sfxAudioSource.PlayOneShot(transformation);
+    }
+
+    /// <summary>
+    /// sound is a SoundManagerPlayer value.
+    /// </summary>
+    public void playPlayerSound(int sound)
+    {
+        if (sound == (int)SoundManagerPlayer.FireBallAttackSound)
+        {
+            sfxAudioSource.PlayOneShot(fireBallAttack);
+        }
+        else if (sound == (int)SoundManagerPlayer.FireBreathAttackSound)
+        {
+            sfxAudioSource.PlayOneShot(fireBreathAttack);
+        }
+    }
+
+    /// <summary>
+    /// sound is a SoundManagerOthers value.
+    /// </summary>
+    public void playOtherSound(int sound)
+    {
+        if (sound == (int)SoundManagerOthers.BomExplosionSound)
+        {
+            sfxAudioSource.PlayOneShot(bombExplosion);
+        }
+    }
+}
+
+public enum SoundManagerPlayer
+{
+    FireBallAttackSound,
+    FireBreathAttackSound
+}
+
+public enum SoundManagerOthers
+{
+    BomExplosionSound
 }

@@ -1,0 +1,4 @@
+// Stand-in for an in-app billing package: the game only imports its namespace.
+namespace Soomla.Store
+{
+}
