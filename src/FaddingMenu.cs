@@ -9,6 +9,8 @@ public class FaddingMenu :SingletonForScripts<FaddingMenu> {
 	}
 
 	public void FadeInOutEffect(){
+		FadeIn();
+		Invoke("FadeOut",Variables.fadding_time);
 	}
 
 	void FadeIn(){

@@ -26,11 +26,12 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
         DestoryPreviousMenu(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
         switch (currentGameState)
         {
-            // Level complete and level fail only trigger an ad, and only while no object with the
-            // matching tag exists. No result screen is instantiated here.
+            // Only while no object with the matching tag exists: level complete opens its screen
+            // and an ad, level fail only an ad (GameOverManager opens its screen).
             case GameManager.GameState.LEVELCOMPLETE:
                 if (!GameObject.FindWithTag("LevelComplete"))
                 {
+                    Instantiate(Resources.Load("uGUIMenus/LevelComplete"));
                     SingeltonBase<AdsManager>.Instance.ShowLevelEndOrCategoryAd();
                 }
                 break;

@@ -26,8 +26,7 @@ public static partial class Scenes
         robotAnimator.AddState("win", 2f);
         GameObject trigger = Obj("TutorialTrigger", robot);
         trigger.layer = PlayerLayer;
-        Box(trigger, 16, 4, 16, 2, true);
-        Body(trigger, true);
+        Box(trigger, 12, 4, 12, 2.1f, true);
         trigger.AddComponent<TutorialTrigger>();
 
         GameObject dragon = Off(Player("Dragon", dragonMaterial));
@@ -75,18 +74,18 @@ public static partial class Scenes
         GameObject prop = Obj("Bench", null, "Props", 25, 0.5f, 30);
         Box(prop, 2, 1, 1);
         prop.AddComponent<ObjectProperties>();
-        GameObject helicopter = Obj("Heli", null, "Heli", -25, 12, 45);
+        GameObject helicopter = Obj("Helicopter", null, "Heli", -25, 12, 45);
         Box(helicopter, 4, 3, 8);
         Body(helicopter, true);
         helicopter.AddComponent<HelicopterMovement>();
         GameObject npcs = Off(Obj("NPCs"));
         Character("NPC", npcs, "NPC", -30, 25).AddComponent<ObjectProperties>();
         GameObject robots = Off(Obj("Robots"));
-        GameObject enemy = Character("Robot", robots, "Robot", 30, 10);
+        GameObject enemy = Character("EnemyRobot", robots, "Robot", 30, 10);
         enemy.AddComponent<EnemyHealthController>().health = 50;
         enemy.AddComponent<RobotEnemyAI>();
         GameObject attack = Obj("AttackTrigger", enemy, "Enemy");
-        Box(attack, 4, 3, 4, 1.5f, true);
+        Box(attack, 4, 3, 4, 1.6f, true);
         attack.AddComponent<AttackTriggerOn>();
         GameObject spaceCarPath = Obj("SpaceCarPath");
         Obj("Waypoint1", spaceCarPath, null, -30, 8, 60);
@@ -204,7 +203,7 @@ public static partial class Scenes
     {
         GameObject player = Obj(name, null, "Player");
         player.layer = PlayerLayer;
-        Body(player, false, true, 100);
+        Body(player);
         player.AddComponent<MeshRenderer>().material = material;
         player.AddComponent<FS_ShadowSimple>();
         Obj("LevelCompletePosition", player, null, 0, 1, 0);

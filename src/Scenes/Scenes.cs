@@ -2,7 +2,6 @@
 // art is blank placeholders. Scenes.Register() registers the two scenes and every prefab.
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -61,12 +60,26 @@ public static partial class Scenes
         return label;
     }
 
-    /// <summary>A UI button (Image and Button) whose click calls onClick.</summary>
-    static Button Btn(string name, GameObject parent, UnityAction onClick, float x = 0, float y = 0, string tag = null)
+    /// <summary>A UI button (Image and Button); a click calls target's public method with args.</summary>
+    static Button Btn(string name, GameObject parent, Object target = null, string method = null, params object[] args)
     {
-        Button button = Img(name, parent, tag, x, y).gameObject.AddComponent<Button>();
-        button.onClick.AddListener(onClick);
+        Button button = Img(name, parent).gameObject.AddComponent<Button>();
+        if (target != null)
+            button.onClick.AddPersistentListener(target, method, args);
         return button;
+    }
+
+    static Toggle Tgl(string name, GameObject parent, string tag = null)
+    {
+        return Img(name, parent, tag).gameObject.AddComponent<Toggle>();
+    }
+
+    /// <summary>Adds the listener script T to a button or toggle and wires its click to method.</summary>
+    static T On<T>(Selectable selectable, string method, params object[] args) where T : Component
+    {
+        T listener = selectable.gameObject.AddComponent<T>();
+        selectable.onClick.AddPersistentListener(listener, method, args);
+        return listener;
     }
 
     /// <summary>A particle effect placeholder.</summary>

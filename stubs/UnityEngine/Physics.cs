@@ -157,7 +157,10 @@ namespace UnityEngine
 				}
 			foreach (var pair in touching)
 				if (!now.Contains(pair) && pair.Item1 && pair.Item2)
-					Message(pair.Item1, pair.Item2, pair.Item1.isTrigger || pair.Item2.isTrigger ? "OnTriggerExit" : "OnCollisionExit", (pair.Item1.transform.position + pair.Item2.transform.position) / 2f);
+				{
+					if (pair.Item1.isTrigger || pair.Item2.isTrigger) Message(pair.Item1, pair.Item2, "OnTriggerExit", null);
+					else Message(pair.Item1, pair.Item2, "OnCollisionExit", (pair.Item1.transform.position + pair.Item2.transform.position) / 2f);
+				}
 			touching = now;
 		}
 
