@@ -111,6 +111,7 @@ public class LevelCompleteListener : MonoBehaviour {
         if (UserPrefs.unlockLevelsArrays[0] == UserPrefs.currentLevel + 1 && UserPrefs.currentLevel < 23)
         {
             UserPrefs.unlockLevelsArrays[0] = UserPrefs.unlockLevelsArrays[0] + 1;
+            UserPrefs.Save();
         }
         // The level is logged as a 1-based string with a score of 50; the fail screen logs 0.
         SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "Incredible Dragon Robot 3D", "Incredible Dragon Robot 3D", (UserPrefs.currentLevel + 1).ToString(), 50);

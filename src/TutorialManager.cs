@@ -87,6 +87,7 @@ public class TutorialManager : MonoBehaviour {
             default:
                 UserPrefs.isTutorialFinished = true;
                 UserPrefs.Save();
+                EnableAllButtons(true);
                 break;
         }
     }

@@ -37,6 +37,7 @@ public static partial class Scenes
         flight.HelicopterModel = dragon.GetComponent<Rigidbody>();
         flight.HelicopterSound = dragon.AddComponent<AudioSource>();
         flight._capsuleCollider = capsule;
+        flight.IsOnGround = false; // it appears in the air, 3 units over the robot
         DragonWeopenController weapon = dragon.AddComponent<DragonWeopenController>();
         weapon.fireBreath = FireBreaths(dragon);
         weapon.fireBalls = new GameObject[Skins];
