@@ -116,7 +116,7 @@ public class EventHandlerHUD : MonoBehaviour
 
         if (UserPrefs.isMusic)
         {
-            SingeltonBase<SoundManager>.Instance.UnMuteSound();
+            SingeltonBase<SoundManager>.Instance.UnMuteMusic();
 
         }
         else {

@@ -88,6 +88,8 @@ public static partial class Scenes
         Box(attack, 4, 3, 4, 1.6f, true);
         attack.AddComponent<AttackTriggerOn>();
         GameObject spaceCarPath = Obj("SpaceCarPath");
+        // AIFlightControls heads for the first waypoint only at the start, then patrols between the others.
+        Obj("Waypoint0", spaceCarPath, null, 0, 8, 60);
         Obj("Waypoint1", spaceCarPath, null, -30, 8, 60);
         Obj("Waypoint2", spaceCarPath, null, 30, 8, 60);
         GameObject spaceCar = Off(Obj("SpaceCar", null, null, 0, 8, 60));
