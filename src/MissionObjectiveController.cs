@@ -14,7 +14,7 @@ public class MissionObjectiveController : MonoBehaviour
 
 	void Start()
 	{
-		if(UserPrefs.isSound == true)
+		if(UserPrefs.isMusic == true)
 			SingeltonBase<SoundManager>.Instance.UnMuteMusic();
 
 		mission_objective_text.text =  Variables.points.ToString() + " left";

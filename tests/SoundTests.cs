@@ -4,17 +4,20 @@ using static EffectsKit;
 
 public class SoundTests : GameTest
 {
-	[Fact]
-	public void MusicFollowsTheSceneAndTheSavedSoundSettingHoldsInGameplay()
+	[Theory]
+	[InlineData("SoundToggle", "True False")]
+	[InlineData("MusicToggle", "False True")]
+	public void MusicFollowsTheSceneAndTheSavedSettingHoldsInGameplay(string toggle, string sfxAndMusicMuted)
 	{
 		Do("wait 2");
 		Assert.Equal("mainMenuMusic", Src("bgm").clip.name);
 		Assert.True(Src("bgm").isPlaying);
-		Do("click btn_Settings", "click SoundToggle", "click btn_Cancel");
+		Do("click btn_Settings", "click " + toggle, "click btn_Cancel");
 		Assert.Contains(Src("sfx").oneShots, c => c.name == "buttonClick");
 		Play();
 		Assert.Equal("gameplayMusic", Src("bgm").clip.name);
-		Assert.Equal("True True False", Src("bgm").isPlaying + " " + Src("sfx").mute + " " + Src("bgm").mute);
+		Assert.True(Src("bgm").isPlaying);
+		Assert.Equal(sfxAndMusicMuted, Src("sfx").mute + " " + Src("bgm").mute);
 	}
 
 	[Theory]
