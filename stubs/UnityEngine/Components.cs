@@ -30,7 +30,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop, mute;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 		/// <summary>The clips given to PlayOneShot, in order.</summary>
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();

@@ -11,7 +11,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
+		public float mass = 1f;
 		public bool useGravity = true, isKinematic;
 		[NonSerialized] internal Vector3 force, torque;
 
@@ -43,8 +43,6 @@ namespace UnityEngine
 			velocity += force / mass * dt;
 			angularVelocity += torque / mass * dt;
 			force = torque = Vector3.zero;
-			velocity *= Mathf.Clamp01(1f - drag * dt);
-			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
 			transform.position += velocity * dt;
 			float w = angularVelocity.magnitude;
 			if (w > 0f) transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, angularVelocity / w) * transform.rotation;
@@ -99,7 +97,6 @@ namespace UnityEngine
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
