@@ -41,6 +41,8 @@ public class LevelRateUsListener : MonoBehaviour
 			Destroy(GameObject.FindWithTag("RateUs"));
 			Variables.neverRateUs = true;
 			UserPrefs.isRatesUS = true;
+			UserPrefs.Save();
+			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.LEVELCOMPLETE);
 
 
 

@@ -230,9 +230,6 @@ public class MenuManager : SingeltonBase<MenuManager>
 	public void OpenStore ()
 	{
 		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
-		Instantiate (Resources.Load ("Menus/StoreMenu"));
-		//Start Analytics: Open Store
-		SingeltonBase<GAManager>.Instance.LogDesignEvent ("Store:Open");
 
 	 
 	}
@@ -346,6 +343,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 			if (obj != null) {
 				Destroy (obj);
 			}
+			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.MAINMENU);
 
 			break;
 

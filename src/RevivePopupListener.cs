@@ -29,6 +29,6 @@ public class RevivePopupListener : MonoBehaviour
         if (UserPrefs.isMusic == true) SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         // Destroy takes effect at frame end, so the flag below is still set.
         Destroy(gameObject);
-        Camera.main.GetComponent<GameOverManager>().reviveFailed = true;
+        FindObjectOfType<GameOverManager>().reviveFailed = true;
     }
 }

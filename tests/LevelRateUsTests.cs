@@ -39,7 +39,7 @@ public class LevelRateUsTests : InLevelTest
 
 	[Theory]
 	[InlineData("LEVELCOMPLETE", true, "btn_No")]
-	[InlineData("RATEUS", true, "btn_Yes", "btn_Never")]
+	[InlineData("LEVELCOMPLETE", true, "btn_Yes", "btn_Never")]
 	[InlineData("LEVELCOMPLETE", false, "btn_Yes", "btn_Later")]
 	[InlineData("LEVELCOMPLETE", false, "btn_Yes", "btn_Cancel")]
 	public void NoNeverLaterAndCancelCloseThePromptWithoutTheStore(string state, bool rated, params string[] buttons)
@@ -49,8 +49,10 @@ public class LevelRateUsTests : InLevelTest
 		foreach (string button in buttons) Do("click " + button);
 		Do("wait 1");
 		Assert.Equal(state, State.ToString());
-		Assert.Equal(rated, UserPrefs.isRatesUS);
+		Assert.NotNull(Tagged("LevelComplete"));
 		Assert.Null(Tagged("RateUs") ?? Tagged("RateUsConfirmation"));
+		Reload();
+		Assert.Equal(rated, UserPrefs.isRatesUS);
 		Assert.DoesNotContain("OpenURL", Output);
 	}
 

@@ -53,7 +53,7 @@ public class MenuManagerTests : GameTest
 	[InlineData(GS.THANKYOU, "LevelThankyou", GS.MAINMENU)]
 	[InlineData(GS.EPISODEUNLOCK, "LevelUnlockEpisode", GS.MAINMENU)]
 	[InlineData(GS.OUTOFCOINS, "LevelOutOfCoins", GS.MAINMENU)]
-	[InlineData(GS.LEVELSETTINGS, "LevelSettings", null)]
+	[InlineData(GS.LEVELSETTINGS, "LevelSettings", GS.MAINMENU)]
 	public void BackClosesThePanelOfTheState(GS state, string tag, GS? after)
 	{
 		Do("wait 2");

@@ -140,14 +140,12 @@ public class MenuTests : GameTest
 	{
 		Do("wait 2", "click btn_Store");
 		Assert.Equal(GS.STORE, State);
-		Assert.Contains("Store:Open", Events);
-		GameObject store = Tagged("StoreMenu");
-		Assert.NotNull(store);
+		Assert.Single(Events, "Store:Open");
+		Assert.Single(GameObject.FindGameObjectsWithTag("StoreMenu"));
 		Do("back", "wait 0.1");
 		Assert.Equal(GS.MAINMENU, State);
 		Assert.NotNull(Tagged("MainMenu"));
-		// The store the STORE state opened is closed (OpenStore's own "Menus/StoreMenu" copy is GAPS D).
-		Assert.True(store == null);
+		Assert.Null(Tagged("StoreMenu"));
 	}
 
 	[Fact]

@@ -9,10 +9,8 @@ public class ReviveTests : GameTest
 	public void PopupMutesWatchAdRecordsTheRewardAndCancelLetsTheFailScreenFollow()
 	{
 		Play();
-		// The popup reads GameOverManager from the main camera.
-		GameOverManager over = Camera.main.gameObject.AddComponent<GameOverManager>();
 		Do("wait 0.1");
-		over.LevelFail();
+		Tagged("Manager").GetComponent<GameOverManager>().LevelFail();
 		GameObject popup = Go("RevivePopup", null, 640, 360);
 		RevivePopupListener listener = popup.AddComponent<RevivePopupListener>();
 		foreach (string click in new[] { "OnWatchAdBtnClick", "OnCancelBtnClick" })

@@ -9,7 +9,7 @@ public static partial class Scenes
     static void RegisterPrefabs()
     {
         foreach (string path in new[] { "Sparks", "Single Joystick", "Effects/FX_Explosion_Rubble", "Props/wood_animation_for_boat_ 1",
-            "Menus/StoreMenu", "uGUIMenus/LevelSelectionMenu", "uGUIMenus/StoreMenu", "uGUIMenus/EvolveMenu", "uGUIMenus/FamilyMenu",
+            "uGUIMenus/LevelSelectionMenu", "uGUIMenus/StoreMenu", "uGUIMenus/EvolveMenu", "uGUIMenus/FamilyMenu",
             "uGUIMenus/LevelThankyou", "uGUIMenus/NoMoreAds", "uGUIMenus/Sucessfully Unlocked", "uGUIMenus/LevelCrash",
             "uGUIMenus/LevelSkip", "uGUIMenus/LevelOutOfCoins", "uGUIMenus/LevelOutOfFuel", "uGUIMenus/LevelUnlockEpisode",
             "uGUIMenus/UnlockAllLevels", "uGUIMenus/LockedLevelSkipCoinVideo", "uGUIMenus/ParkingAchieved", "uGUIMenus/AttackInstruction" })
