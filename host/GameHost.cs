@@ -34,7 +34,15 @@ public static class GameHost
 				return !Engine.quitRequested;
 			case "click":
 				Selectable button = UnityEngine.Object.FindObjectsOfType<Selectable>().FirstOrDefault(b => b.name == argument);
-				if (button != null) button.onClick.Invoke();
+				// An exception in a click handler is printed and the game goes on, as Engine does for messages.
+				if (button != null)
+					try { button.onClick.Invoke(); }
+					catch (Exception e)
+					{
+						Exception inner = e.InnerException ?? e;
+						Engine.errors.Add(inner);
+						Console.Error.WriteLine(inner.GetType().Name + ": " + inner.Message + " (click " + argument + ")\n" + inner.StackTrace);
+					}
 				else Console.WriteLine("no active button " + argument);
 				break;
 			case "back":

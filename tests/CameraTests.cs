@@ -50,6 +50,7 @@ public class CameraTests : GameTest
 		target.rotation = Quaternion.Euler(30, 90, 0);
 		Go("Follower").AddComponent<FollowTargetCamera>().target = target;
 		Engine.Run(0.2f);
+		Assert.InRange(GameObject.Find("Follower").transform.position.x, 6.5f, 6.52f); // 10 physics steps each close a tenth of the gap: 10 (1 - 0.9^10)
 		float offset = Vector3.Distance(shaken.transform.position, new Vector3(1, 2, 3));
 		Assert.InRange(offset, 0.0001f, 0.7f);
 		Assert.False(bubbles.isPlaying);

@@ -23,6 +23,17 @@ public class PlayerTests : InLevelTest
 	}
 
 	[Fact]
+	public void TheDragonStopsTurningWithinTwoSecondsOfLettingGo()
+	{
+		Enter(0);
+		Do("click btn_Switch", "axis Vertical 1", "wait 0.6", "axis Vertical 0", "axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 2");
+		float heading = Refs.Dragon.transform.eulerAngles.y;
+		Do("wait 1");
+		Assert.InRange(heading, 45f, 90f);
+		Assert.InRange(Refs.Dragon.transform.eulerAngles.y - heading, -1f, 1f);
+	}
+
+	[Fact]
 	public void SwitchAgainTurnsTheDragonBackIntoTheRobotWhereItFlies()
 	{
 		Enter(0);
@@ -49,6 +60,16 @@ public class PlayerTests : InLevelTest
 		GameObject car = GameObject.Find("PoliceCar");
 		Assert.True(car.GetComponent<ObjectProperties>().isHit && !car.GetComponent<TrafficAI>().enabled);
 		Assert.True(car.transform.position.y > 2);
+	}
+
+	[Fact]
+	public void TheDragonThrowsAgainAfterLandingDuringAThrow()
+	{
+		Enter(0);
+		Do("click btn_Switch", "tap 640 360", "wait 1");
+		Assert.False(Refs.isDragon);
+		Do("wait 1", "click btn_Switch", "tap 640 360", "wait 0.6");
+		Assert.NotNull(Object.FindObjectOfType<Fireball>());
 	}
 
 	[Theory]
@@ -120,6 +141,15 @@ public class PlayerTests : InLevelTest
 		Assert.True(breath.activeInHierarchy && particles.All(p => !p.loop));
 		Do("wait 1");
 		Assert.False(breath.activeInHierarchy);
+	}
+
+	[Fact]
+	public void FireBreathAsTheRobotBeforeAnySwitchLeavesTheGameGoingOn()
+	{
+		Enter(3);
+		Do("click btn_FireBreath", "click btn_Switch");
+		Assert.Equal(GameManager.GameState.GAMEPLAY, State);
+		Assert.True(Refs.isDragon);
 	}
 
 	[Fact]

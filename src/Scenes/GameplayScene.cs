@@ -35,6 +35,8 @@ public static partial class Scenes
         capsule.radius = 1;
         DragonController flight = dragon.AddComponent<DragonController>();
         flight.HelicopterModel = dragon.GetComponent<Rigidbody>();
+        flight.HelicopterModel.drag = 1; // damping that stops the turn within a second or two of letting go
+        flight.HelicopterModel.angularDrag = 3;
         flight.HelicopterSound = dragon.AddComponent<AudioSource>();
         flight._capsuleCollider = capsule;
         flight.IsOnGround = false; // it appears in the air, 3 units over the robot

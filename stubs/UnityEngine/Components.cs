@@ -145,6 +145,9 @@ namespace UnityEngine
 		(Vector3 position, Quaternion rotation, float weight, float rotationWeight) IK(AvatarIKGoal goal) { return ik.TryGetValue(goal, out var v) ? v : (Vector3.zero, Quaternion.identity, 0f, 0f); }
 		public Vector3 GetIKPosition(AvatarIKGoal goal) { return IK(goal).position; }
 
+		// Unity resets an Animator on disable (keepAnimatorStateOnDisable is false): the default state, parameters cleared.
+		void OnDisable() { current = null; bools.Clear(); floats.Clear(); }
+
 		void Enter(string parameter)
 		{
 			AnimatorState next = runtimeAnimatorController?.states.FirstOrDefault(s => s.parameter == parameter);

@@ -11,7 +11,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f;
+		public float mass = 1f, drag, angularDrag = 0.05f;
 		public bool useGravity = true, isKinematic;
 		[NonSerialized] internal Vector3 force, torque;
 
@@ -42,6 +42,9 @@ namespace UnityEngine
 			if (useGravity) velocity += Physics.gravity * dt;
 			velocity += force / mass * dt;
 			angularVelocity += torque / mass * dt;
+			// Damping as Unity (PhysX) applies it each step: v *= clamp01(1 - drag * dt).
+			velocity *= Mathf.Clamp01(1f - drag * dt);
+			angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
 			force = torque = Vector3.zero;
 			transform.position += velocity * dt;
 			float w = angularVelocity.magnitude;

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime { get; private set; }
+		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
