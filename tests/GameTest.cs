@@ -22,8 +22,7 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(output);
 		foreach (Type t in new[] { typeof(Variables), typeof(UserPrefs), typeof(Constants), typeof(HornAlert) })
 			t.TypeInitializer?.Invoke(null, null);
-		ETCInput.SetAxis("Vertical", 0f);
-		ETCInput.SetAxis("Horizontal", 0f);
+		ETCInput.Reset();
 		GameHost.Start(dataPath);
 	}
 

@@ -18,12 +18,14 @@ public static partial class Scenes
         // The player's two forms; the dragon is off at start.
         GameObject robot = Player("Robot", robotMaterial);
         robot.AddComponent<CapsuleCollider>().center = new Vector3(0, 1, 0);
-        robot.AddComponent<RobotController>();
+        RobotController robotController = robot.AddComponent<RobotController>();
         RuntimeAnimatorController robotAnimator = Anim(robot);
         robotAnimator.AddState("getHit", 0.5f).behaviours.Add(new Hit());
-        robotAnimator.AddState("jump", 1f).behaviours.Add(new JumpAndLand());
-        robotAnimator.AddState("Kick", 0.8f).behaviours.Add(new Kick());
+        robotAnimator.AddState("jump", 1f, Ev(0.8f, "StompAnimationEvent")).behaviours.Add(new JumpAndLand());
+        robotAnimator.AddState("Kick", 0.8f, Ev(0.3f, "PunchAnimationEvent")).behaviours.Add(new Kick());
         robotAnimator.AddState("win", 2f);
+        // The rocket hits around this point ahead of the robot.
+        GameObject rocketPoint = Obj("RocketPoint", robot, null, 0, 1, 6);
         GameObject trigger = Obj("TutorialTrigger", robot);
         trigger.layer = PlayerLayer;
         Box(trigger, 12, 4, 12, 2.1f, true);
@@ -109,8 +111,8 @@ public static partial class Scenes
         Button switchButton = Btn("btn_Switch", hud, events, "Switch");
         Button fireBreath = Btn("btn_FireBreath", hud, events, "OnFireBreathClick");
         Button fireBall = Btn("btn_FireBall", hud, events, "OnFireBallClick");
-        Button jump = Btn("btn_Jump", hud);
-        Button punch = Btn("btn_Punch", hud);
+        Button jump = Btn("btn_Jump", hud, robotController, "Jump");
+        Button punch = Btn("btn_Punch", hud, robotController, "Punch");
         Button rocket = Btn("RocketShoot", hud);
         rocket.gameObject.AddComponent<ETCButton>();
         ComboAttackTimer combo = rocket.gameObject.AddComponent<ComboAttackTimer>();
@@ -156,7 +158,7 @@ public static partial class Scenes
         tutorial.Pause = Popup("PausePopup", hud, "Pause");
         Popup("ChaseToKill", hud, "", true);
         tutorial._joystick = joystick;
-        tutorial._fireButton = fireBall.gameObject;
+        tutorial._fireButton = rocket.gameObject;
         tutorial._punchButton = punch.gameObject;
         tutorial._stompButton = jump.gameObject;
         tutorial._switchButton = switchButton.gameObject;
@@ -187,7 +189,7 @@ public static partial class Scenes
         References references = Obj("References").AddComponent<References>();
         references.currentPlayer = references.Robot = robot;
         references.Dragon = dragon;
-        references.rocketOverlapSphereTransform = robot.transform;
+        references.rocketOverlapSphereTransform = rocketPoint.transform;
         references._transformationController = transformation;
         references.carExplodeExplosion = (GameObject)Resources.Load("Prefabs/CarExplosion");
         references.sparks = (GameObject)Resources.Load("Sparks");

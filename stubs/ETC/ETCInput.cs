@@ -26,4 +26,7 @@ public static class ETCInput
 
     // Host and tests: the button goes down for the next frame.
     public static void Press(string buttonName) { pressFrames[buttonName] = Time.frameCount + 1; }
+
+    // Tests: no axis held and no press left over from an earlier run, whose frame numbers start again at 0.
+    public static void Reset() { axes.Clear(); pressFrames.Clear(); }
 }
