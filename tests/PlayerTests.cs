@@ -17,7 +17,7 @@ public class PlayerTests : InLevelTest
 		Do("axis Horizontal 1", "wait 0.6");
 		Assert.InRange(dragon.eulerAngles.y, 2f, 180f);
 		Do("axis Horizontal 0", "axis Vertical -1");
-		for (int i = 0; i < 30 && Refs.isDragon; i++) Do("wait 0.5");
+		for (int i = 0; i < 300 && Refs.isDragon; i++) Do("wait 0.05");
 		Assert.True(Refs.Robot.activeInHierarchy && !Refs.Dragon.activeInHierarchy);
 		Assert.True(Vector3.Distance(dragon.position, Refs.Robot.transform.position) < 0.5f && dragon.position.z > 5);
 	}
