@@ -27,6 +27,22 @@ public class LevelCompleteTests : InLevelTest
 		Assert.Equal(new[] { 2, 3, 100 }, new[] { UserPrefs.unlockLevelsArrays[0], UserPrefs.LevelsStars[0], UserPrefs.totalCoins });
 	}
 
+	[Fact]
+	public void TheTargetsTheLevelPlacesReachTheLastLevelsScore()
+	{
+		Enter(23);
+		// A fireball on every scored object; enemy robots fall to the third.
+		for (int i = 0; i < 3; i++)
+		{
+			foreach (string tag in i == 0 ? new[] { "Props", "TrafficCar", "PoliceCar", "NPC", "Heli", "Robot" } : new[] { "Robot" })
+				foreach (GameObject target in GameObject.FindGameObjectsWithTag(tag))
+					((GameObject)Object.Instantiate(Resources.Load("Prefabs/Fireball0"), target.transform.position, Quaternion.identity)).GetComponent<Fireball>().target = target.transform;
+			Do("wait 0.1");
+		}
+		Assert.Equal("1250/1250", Refs.pointsText.text);
+		Assert.True(Refs.isLevelEnded && !Shown("Hud"));
+	}
+
 	[Theory]
 	[InlineData(5, "PoliceCar", 40)]
 	[InlineData(6, "PoliceCar", 50)]

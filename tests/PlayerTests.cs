@@ -98,9 +98,11 @@ public class PlayerTests : InLevelTest
 		Assert.False(enemy.GetComponent<Animator>().enabled || enemy.GetComponent<Rigidbody>().isKinematic);
 	}
 
+	/// <summary>A low throw, from 1 above and 8 behind; at a character's TargetPoint, as the dragon's pick prefers.</summary>
 	static Fireball Throw(Vector3 at, Transform target)
 	{
-		Fireball ball = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/Fireball0"), at + new Vector3(0, 3, -8), Quaternion.identity)).GetComponent<Fireball>();
+		if (target && target.FindChild("TargetPoint")) at = (target = target.FindChild("TargetPoint")).position;
+		Fireball ball = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/Fireball0"), at + new Vector3(0, 1, -8), Quaternion.identity)).GetComponent<Fireball>();
 		ball.target = target;
 		ball.targetPoint = at;
 		return ball;

@@ -39,17 +39,19 @@ public class TutorialTests : InLevelTest
 	}
 
 	[Fact]
-	public void AnEnemyNearTheRobotInTheSecondTutorialShowsTheChasePopupOnce()
+	public void AnNpcNearTheRobotInTheSecondTutorialShowsTheChasePopupOnceAndRunsAtIt()
 	{
 		Enter(1, false);
 		GameObject chase = GameObject.Find("ChaseToKill");
 		Assert.False(chase.GetComponent<Image>().enabled);
-		Object.FindObjectOfType<PlayerAndLevelsPositionListener>().Robo.gameObject.SetActive(true);
-		GameObject.Find("EnemyRobot").transform.position = new Vector3(0, 0, 5);
+		Transform npc = GameObject.Find("NPC").transform;
+		Refs.Robot.transform.position = npc.position - new Vector3(0, 0, 3);
 		Do("wait 0.2");
 		Assert.True(chase.GetComponent<Image>().enabled);
 		Assert.Equal("Chase To Kill", TextOf("ChaseToKill"));
 		Assert.Single(Events, "Tutorial:ChaseEnabled");
+		Assert.True(npc.GetComponent<Animator>().GetBool("IsRun"));
+		Assert.True(Vector3.Distance(npc.position, Refs.Robot.transform.position) < 2.9f);
 	}
 
 	[Theory]

@@ -2,7 +2,8 @@
 // API; art is blank placeholders. The player starts at the origin facing +z (every level's start
 // point); the camera looks at the player from 10 units behind and 5 above, so a tap at the middle
 // of the screen hits the ground near the player, and the police car, 10 units ahead, is the only
-// target within the fireball's 10-unit pick radius.
+// target within the fireball's 10-unit pick radius: the others stand 16 to 45 units round the
+// start, off straight ahead.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
@@ -62,32 +63,60 @@ public static partial class Scenes
         SmoothFollow follow = camera.AddComponent<SmoothFollow>();
         follow.target = cameraTarget.transform;
 
-        // Targets, one of each the code scores (names as in Constants.PropsAndPoints).
+        // Targets of every kind the code scores (names as in Constants.PropsAndPoints), repeated on
+        // circles round the start within a short walk or flight, those a fireball picks more than its
+        // pick radius apart; together they give every level more points than its target.
         GameObject policeCars = Obj("PoliceCars");
         GameObject policePath = Obj("PolicePath");
         Obj("Waypoint1", policePath, null, 0, 0.75f, 8.5f);
         Obj("Waypoint2", policePath, null, 0, 0.75f, 11.5f);
         Car("PoliceCar", policeCars, "PoliceCar", 0, 10, policePath);
-        GameObject taxiPath = Obj("TaxiPath");
-        Obj("Waypoint1", taxiPath, null, 40, 0.75f, 0);
-        Obj("Waypoint2", taxiPath, null, 40, 0.75f, 60);
-        Car("Taxi", null, "TrafficCar", 40, 30, taxiPath);
-        GameObject prop = Obj("Bench", null, "Props", 25, 0.5f, 30);
-        Box(prop, 2, 1, 1);
-        prop.AddComponent<ObjectProperties>();
-        GameObject helicopter = Obj("Helicopter", null, "Heli", -25, 12, 45);
-        Box(helicopter, 4, 3, 8);
-        Body(helicopter, true);
-        helicopter.AddComponent<HelicopterMovement>();
+        // Traffic drives round a square 32 units out, a car on each of three sides. TrafficAI heads
+        // for a path's first waypoint first, so each car's path starts at the corner ahead of it.
+        string[] traffic = { "Taxi", "Sedan", "Bus" };
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject path = Obj(traffic[i] + "Path");
+            for (int k = 0; k < 4; k++)
+                Obj("Waypoint" + k, path, null, Around(i + k, 4, 45).x, 0.75f, Around(i + k, 4, 45).z);
+            Vector3 start = (Around(i + 3, 4, 45) + Around(i, 4, 45)) / 2;
+            Car(traffic[i], null, "TrafficCar", start.x, start.z, path);
+        }
+        string[] props = { "Bench", "Dustbin", "StreetLight", "Barrel" };
+        for (int i = 0; i < 8; i++)
+        {
+            GameObject prop = Obj(props[i % 4], null, "Props", Around(i, 8, 22).x, 0.5f, Around(i, 8, 22).z);
+            Box(prop, 2, 1, 1);
+            prop.AddComponent<ObjectProperties>();
+        }
+        for (int i = 0; i < 6; i++)
+        {
+            GameObject helicopter = Obj("Helicopter", null, "Heli", Around(i, 6, 30).x, 16, Around(i, 6, 30).z);
+            Box(helicopter, 4, 3, 8);
+            Body(helicopter, true);
+            helicopter.AddComponent<HelicopterMovement>();
+        }
         GameObject npcs = Off(Obj("NPCs"));
-        Character("NPC", npcs, "NPC", -30, 25).AddComponent<ObjectProperties>();
+        for (int i = 0; i < 4; i++)
+        {
+            GameObject npc = Character("NPC", npcs, "NPC", Around(i, 4, 24).x, Around(i, 4, 24).z);
+            npc.AddComponent<ObjectProperties>();
+            npc.AddComponent<NPCAttackController>();
+            // The range it runs at the player in, tagged Enemy for the tutorial's chase popup. Like the
+            // enemy robot's attack trigger, its pivot is at body height, where a fireball homes in
+            // when its pick finds this trigger before the body.
+            Box(Obj("Range", npc, "Enemy", 0, 1, 0), 6, 4, 6, 1, true);
+        }
         GameObject robots = Off(Obj("Robots"));
-        GameObject enemy = Character("EnemyRobot", robots, "Robot", 30, 10);
-        enemy.AddComponent<EnemyHealthController>().health = 50;
-        enemy.AddComponent<RobotEnemyAI>();
-        GameObject attack = Obj("AttackTrigger", enemy, "Enemy");
-        Box(attack, 4, 3, 4, 1.6f, true);
-        attack.AddComponent<AttackTriggerOn>();
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject enemy = Character("EnemyRobot", robots, "Robot", Around(i, 2, 16).x, Around(i, 2, 16).z);
+            enemy.AddComponent<EnemyHealthController>().health = 50;
+            enemy.AddComponent<RobotEnemyAI>();
+            GameObject attack = Obj("AttackTrigger", enemy, "Enemy", 0, 1, 0);
+            Box(attack, 4, 3, 4, 0.6f, true);
+            attack.AddComponent<AttackTriggerOn>();
+        }
         GameObject spaceCarPath = Obj("SpaceCarPath");
         // AIFlightControls heads for the first waypoint only at the start, then patrols between the others.
         Obj("Waypoint0", spaceCarPath, null, 0, 8, 60);
@@ -223,7 +252,10 @@ public static partial class Scenes
         return car;
     }
 
-    /// <summary>A character that RagdollTest can throw: animator, kinematic body and collider.</summary>
+    /// <summary>
+    /// A character that RagdollTest can throw: animator, kinematic body and collider; its pivot is at
+    /// its feet, and its TargetPoint child, which a fireball homes in on, at body height.
+    /// </summary>
     static GameObject Character(string name, GameObject parent, string tag, float x, float z)
     {
         GameObject character = Obj(name, parent, tag, x, 0, z);
@@ -231,7 +263,14 @@ public static partial class Scenes
         Body(character, true);
         character.AddComponent<CapsuleCollider>().center = new Vector3(0, 1, 0);
         character.AddComponent<RagdollTest>();
+        Obj("TargetPoint", character, null, 0, 1, 0);
         return character;
+    }
+
+    /// <summary>Point i of count on a circle of the given radius round the start, a half step off straight ahead.</summary>
+    static Vector3 Around(int i, int count, float radius)
+    {
+        return Quaternion.Euler(0, (i + 0.5f) * 360 / count, 0) * new Vector3(0, 0, radius);
     }
 
     /// <summary>A tutorial popup: an image with its text as first child.</summary>
