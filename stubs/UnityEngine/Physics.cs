@@ -137,12 +137,13 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in Engine.ActiveObjects()) foreach (Rigidbody r in g.GetComponents<Rigidbody>()) r.Integrate(dt);
 			List<Collider> all = Colliders();
+			Rigidbody[] bodies = all.Select(c => c.attachedRigidbody).ToArray(); // once a step, not once a pair
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = bodies[i], rb = bodies[j];
 					if (ra == null && rb == null || ra == rb || ignored.Contains((a, b))) continue;
 					a.Bounds(out Vector3 amin, out Vector3 amax);
 					b.Bounds(out Vector3 bmin, out Vector3 bmax);
