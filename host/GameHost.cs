@@ -37,12 +37,7 @@ public static class GameHost
 				// An exception in a click handler is printed and the game goes on, as Engine does for messages.
 				if (button != null)
 					try { button.onClick.Invoke(); }
-					catch (Exception e)
-					{
-						Exception inner = e.InnerException ?? e;
-						Engine.errors.Add(inner);
-						Console.Error.WriteLine(inner.GetType().Name + ": " + inner.Message + " (click " + argument + ")\n" + inner.StackTrace);
-					}
+					catch (Exception e) { Engine.Report(e, "click " + argument); }
 				else Console.WriteLine("no active button " + argument);
 				break;
 			case "back":
