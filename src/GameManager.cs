@@ -313,7 +313,7 @@ public class GameManager : SingeltonBase<GameManager>
         }
         else
         {
-            obj.GetComponent<Rigidbody>().isKinematic = false;
+            obj.GetComponent<BoxCollider>().enabled = true;
         }
     }
     /// <summary>

@@ -26,13 +26,12 @@ public class HealthController : MonoBehaviour
             return;
         }
 
-        // The hit that takes health to zero or below only subtracts; death comes on the next hit
-        // after that.
+        // The hit that takes health to zero or below is the death.
         if (health > 0)
         {
             health -= decreaseHealth;
         }
-        else
+        if (health <= 0)
         {
              SingletonForScripts<References>.Instance.currentPlayer.GetComponent<Animator>().SetBool("dead", true);
             Death();

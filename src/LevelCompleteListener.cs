@@ -197,13 +197,16 @@ public class LevelCompleteListener : MonoBehaviour {
     {
         if (UserPrefs.isSound)
         {
-            SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+            SingeltonBase<SoundManager>.Instance.UnMuteSound();
         }
         FindObjectOfType<Radar>().enabled = false;
 
         manager.GetComponent<PauseResume>().UnFreeze();
         manager.GetComponent<PauseResume>().resumeGame();
-        SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        if (UserPrefs.isMusic)
+        {
+            SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        }
         Time.timeScale = 1;
     }
 

@@ -67,7 +67,7 @@ public class LevelExitListener : MonoBehaviour {
         {
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         }
-        FindObjectOfType<Radar>().enabled = false;
+        FindObjectOfType<Radar>().enabled = true;
 
         Variables.isPaused = false;
         // The pause menu is found by the LevelExit tag, so its root must carry that tag or it
@@ -128,18 +128,20 @@ public class LevelExitListener : MonoBehaviour {
 
 	/// <summary>
 	/// Dispatches on the button name: btn_Resume or btn_Cancel resumes, btn_Restart reloads
-	/// "Gameplay", and btn_Home returns to the menu. Music and sound are unmuted here regardless of
-	/// the user's settings.
+	/// "Gameplay", and btn_Home returns to the menu. Music and sound are unmuted here where the
+	/// user's settings have them on.
 	/// </summary>
 	public void BtnOnClick()
     {
         Time.timeScale = 1;
-        if (UserPrefs.isSound)
+        if (UserPrefs.isMusic)
         {
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         }
-        SingeltonBase<SoundManager>.Instance.UnMuteMusic();
-        SingeltonBase<SoundManager>.Instance.UnMuteSound();
+        if (UserPrefs.isSound)
+        {
+            SingeltonBase<SoundManager>.Instance.UnMuteSound();
+        }
         if (name.Equals ("btn_Resume") || name.Equals ("btn_Cancel")) {
 			
 			Variables.isPaused = false;
@@ -171,8 +173,7 @@ public class LevelExitListener : MonoBehaviour {
 
             Variables.isPaused = false;
             manager.GetComponent<PauseResume>().UnFreeze();
-            // The Home branch re-applies the sound and music settings, muting where they are off,
-            // because the unmute above ignored them.
+            // The Home branch re-applies the sound and music settings, muting where they are off.
             SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.NONE);
 
             if (UserPrefs.isSound)

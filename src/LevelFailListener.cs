@@ -160,7 +160,7 @@ public class LevelFailListener : MonoBehaviour {
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         }
         Time.timeScale = 1;
-        Destroy(GameObject.FindWithTag("LevelComplete"));
+        Destroy(GameObject.FindWithTag("LevelFail"));
     }
 
     /// <summary>

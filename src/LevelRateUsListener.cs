@@ -42,6 +42,14 @@ public class LevelRateUsListener : MonoBehaviour
 			Variables.neverRateUs = true;
 			UserPrefs.isRatesUS = true;
 			UserPrefs.Save();
+			if (UserPrefs.isSound)
+			{
+				SingeltonBase<SoundManager>.Instance.UnMuteSound();
+			}
+			if (UserPrefs.isMusic)
+			{
+				SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+			}
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.LEVELCOMPLETE);
 
 
@@ -71,6 +79,14 @@ public class LevelRateUsListener : MonoBehaviour
 		{
 			SingeltonBase<GAManager>.Instance.LogDesignEvent("RateUS:Cancel");
 			Destroy(GameObject.FindWithTag("RateUs"));
+			if (UserPrefs.isSound)
+			{
+				SingeltonBase<SoundManager>.Instance.UnMuteSound();
+			}
+			if (UserPrefs.isMusic)
+			{
+				SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+			}
 
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.LEVELCOMPLETE);
 		}

@@ -410,7 +410,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 		case GameManager.GameState.REWARDMENU:
 
 			Destroy (GameObject.FindWithTag ("RewardMenu"));
-            Application.Quit();
+			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, SingeltonBase<GameManager>.Instance.GetPreviousGameState ());
 			break;
 
 		case GameManager.GameState.STORE:

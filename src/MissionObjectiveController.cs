@@ -28,7 +28,10 @@ public class MissionObjectiveController : MonoBehaviour
 	void Update()
 	{
 		if(startFade)
+		{
+			startFade = false;
 			StartCoroutine(FadeTo(0.0f, 6.0f));
+		}
 	}
 
 	void setStartFade()

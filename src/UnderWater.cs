@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays bubbles while the camera is below underwaterLevel and puts back the render settings saved
-/// at start.
+/// Plays bubbles and fogs the view in the water's colour, with no skybox, while the camera is below
+/// underwaterLevel, and puts back the render settings saved at start above it.
 /// </summary>
 public class UnderWater : MonoBehaviour
 {
@@ -46,12 +46,11 @@ public class UnderWater : MonoBehaviour
 			{
 				bubbles.Play();
 			}
-			// Both branches write back the values saved in Start, so fog and skybox end up the
-			// same above and below the water line.
-			RenderSettings.fog = defaultFog;
-			RenderSettings.fogColor = defaultFogColor;
-			RenderSettings.fogDensity = defaultFogDensity;
-			RenderSettings.skybox = defaultSkybox;
+			// Below the water line the fog takes the water's colour and the skybox is left out.
+			RenderSettings.fog = true;
+			RenderSettings.fogColor = new Color(0.1f, 0.3f, 0.4f, 0.7f);
+			RenderSettings.fogDensity = 0.04f;
+			RenderSettings.skybox = noSkybox;
 			
 		}
 		else 

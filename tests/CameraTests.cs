@@ -58,6 +58,8 @@ public class CameraTests : GameTest
 		diver.transform.position = new Vector3(0, -1, 0);
 		Engine.Run(2);
 		Assert.True(bubbles.isPlaying);
+		Assert.True(RenderSettings.fog && RenderSettings.skybox == null);
+		Assert.Equal(new Color(0.1f, 0.3f, 0.4f, 0.7f), RenderSettings.fogColor);
 		Vector3 still = shaken.transform.position;
 		Engine.Run(0.1f);
 		Assert.Equal(still, shaken.transform.position);

@@ -128,6 +128,16 @@ public class GameStateTests : GameTest
 	}
 
 	[Fact]
+	public void AttachBoxColliderEnablesAnExistingBoxWithoutABody()
+	{
+		GameObject prop = new GameObject("Prop");
+		prop.AddComponent<BoxCollider>().enabled = false;
+		Game.AttachBoxCollider(prop);
+		Assert.True(prop.GetComponent<BoxCollider>().enabled);
+		Assert.Null(prop.GetComponent<Rigidbody>());
+	}
+
+	[Fact]
 	public void ImpulsesChangeVelocityByForceOverMassAndSkipMissingBodies()
 	{
 		GameObject car = new GameObject("Car");

@@ -90,8 +90,10 @@ public class LevelCompleteTests : InLevelTest
 	[InlineData("btn_Retry", "GAMEPLAY", "Gameplay", 0)]
 	[InlineData("btn_Home", "MAINMENU", "MenuScene", 0)]
 	[InlineData("btn_Close", "LEVELCOMPLETE", "Gameplay", 0)]
-	public void TheCompleteScreenButtonsGoOnReplayLeaveOrClose(string button, string state, string scene, int level)
+	[InlineData("btn_Close", "LEVELCOMPLETE", "Gameplay", 0, false)]
+	public void TheCompleteScreenButtonsGoOnReplayLeaveOrClose(string button, string state, string scene, int level, bool music = true)
 	{
+		UserPrefs.isMusic = music;
 		Enter(0);
 		Complete();
 		Assert.True(Music.mute);
@@ -99,7 +101,7 @@ public class LevelCompleteTests : InLevelTest
 		Assert.Equal(state, State.ToString());
 		Assert.Equal(scene, Application.loadedLevelName);
 		Assert.Equal(level, UserPrefs.currentLevel);
-		Assert.False(Music.mute);
+		Assert.Equal(!music, Music.mute);
 		Assert.Equal(1f, Time.timeScale);
 	}
 

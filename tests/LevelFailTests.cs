@@ -22,14 +22,14 @@ public class LevelFailTests : InLevelTest
 	}
 
 	[Theory]
-	[InlineData(10, false)]
-	[InlineData(11, true)]
-	public void HealthReachesZeroOneHitBeforeDeath(int hits, bool dead)
+	[InlineData(9, false)]
+	[InlineData(10, true)]
+	public void TheHitThatTakesHealthToZeroIsDeath(int hits, bool dead)
 	{
 		Enter(0);
 		for (int i = 0; i < hits; i++) Refs.ReducePlayerHealth(10);
 		Do("wait 2.1");
-		Assert.Equal(0f, Level.GetComponent<HealthController>().health);
+		Assert.Equal(100f - 10 * hits, Level.GetComponent<HealthController>().health);
 		Assert.Equal(dead, Tagged("LevelFail") != null);
 		Assert.Equal(!dead, Shown("Hud"));
 	}
@@ -53,6 +53,7 @@ public class LevelFailTests : InLevelTest
 	[Theory]
 	[InlineData("btn_Retry", "GAMEPLAY", "Gameplay")]
 	[InlineData("btn_Home", "MAINMENU", "MenuScene")]
+	[InlineData("btn_Close", "LEVEL_END_SEQUENCE_COMPLETED", "Gameplay")]
 	public void TheFailScreenRetriesOrGoesHome(string button, string state, string scene)
 	{
 		Fail();

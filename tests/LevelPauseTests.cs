@@ -30,15 +30,17 @@ public class LevelPauseTests : InLevelTest
 	[Theory]
 	[InlineData("btn_Restart", "GAMEPLAY", "Gameplay")]
 	[InlineData("btn_Home", "MAINMENU", "MenuScene")]
-	public void ThePauseMenuRestartsOrGoesHome(string button, string state, string scene)
+	[InlineData("btn_Resume", "GAMEPLAY", "Gameplay", false)]
+	public void ThePauseMenuRestartsOrGoesHome(string button, string state, string scene, bool music = true)
 	{
+		UserPrefs.isMusic = music;
 		Enter(0);
 		Refs._pointManager.PointsSystem(30);
 		Do("click btn_Pause", "click " + button, "wait 2");
 		Assert.Equal(state, State.ToString());
 		Assert.Equal(scene, Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
-		Assert.False(Music.mute);
-		if (scene == "Gameplay") Assert.Equal("0/100", Refs.pointsText.text);
+		Assert.Equal(!music, Music.mute);
+		if (button == "btn_Restart") Assert.Equal("0/100", Refs.pointsText.text);
 	}
 }

@@ -51,6 +51,7 @@ public class LevelRateUsTests : InLevelTest
 		Assert.Equal(state, State.ToString());
 		Assert.NotNull(Tagged("LevelComplete"));
 		Assert.Null(Tagged("RateUs") ?? Tagged("RateUsConfirmation"));
+		Assert.False(Effects.mute);
 		Reload();
 		Assert.Equal(rated, UserPrefs.isRatesUS);
 		Assert.DoesNotContain("OpenURL", Output);

@@ -47,6 +47,8 @@ public class LevelStartTests : InLevelTest
 		Assert.Equal("Achieve 250 score to complete\nthis level.", TextOf("MissionBriefing"));
 		Assert.EndsWith(" left", TextOf("MissionObjective"));
 		Assert.Contains(Events, e => e.StartsWith("Start:") && e.EndsWith(":4 score=0"));
+		Do("wait 1.65");
+		Assert.InRange(GameObject.Find("MissionObjective").GetComponent<CanvasGroup>().alpha, 0.5f, 0.9f); // a quarter second into the 6 s fade
 	}
 
 	[Theory]

@@ -54,10 +54,12 @@ public class MenuManagerTests : GameTest
 	[InlineData(GS.EPISODEUNLOCK, "LevelUnlockEpisode", GS.MAINMENU)]
 	[InlineData(GS.OUTOFCOINS, "LevelOutOfCoins", GS.MAINMENU)]
 	[InlineData(GS.LEVELSETTINGS, "LevelSettings", GS.MAINMENU)]
+	[InlineData(GS.REWARDMENU, "RewardMenu", GS.MAINMENU)]
 	public void BackClosesThePanelOfTheState(GS state, string tag, GS? after)
 	{
 		Do("wait 2");
 		MenuKit.Game.ChangeState(state);
+		if (state == GS.REWARDMENU) new GameObject(tag).tag = tag;
 		Do("wait 0.1");
 		Assert.Equal(1, MenuKit.Count(tag));
 		Do("back", "wait 0.1");
