@@ -2,12 +2,15 @@ using UnityEngine;
 
 /// <summary>
 /// Pauses its parent TrafficAI while another traffic or police car on the same path is inside this
-/// trigger, and resumes it when that car leaves.
+/// trigger, and resumes it when the last such car leaves.
 /// </summary>
 public class CarInterDetection : MonoBehaviour {
 
 	// The AI object this trigger is attached to.
 	private TrafficAI trafficAI;
+
+	// The same-path cars inside the trigger now.
+	private int carsInside;
 
 	// Use this for initialization.
 	void Start () {
@@ -33,6 +36,7 @@ public class CarInterDetection : MonoBehaviour {
 			// Cars on other paths never pause this one.
 			if (trafficAI.path.Equals(collide.gameObject.GetComponent<TrafficAI>().path))
 			{
+				carsInside++;
 				trafficAI.active = false;
 			}
 		}
@@ -51,7 +55,8 @@ public class CarInterDetection : MonoBehaviour {
 		{
 			if (trafficAI.path.Equals(collide.gameObject.GetComponent<TrafficAI>().path))
 			{
-				trafficAI.active = true;
+				carsInside--;
+				trafficAI.active = carsInside <= 0;
 			}
 		}
 		

@@ -208,6 +208,7 @@ public class DragonControllerMainMenuAI : MonoBehaviour
     {
         SingeltonBase<SoundManager>.Instance.playPlayerSound((int)SoundManagerPlayer.FireBreathAttackSound);
         // fireBreath needs an entry for every value Variables.playerTextureIndex can take.
+        EnableParicleLoop(true);
         fireBreath[Variables.playerTextureIndex].SetActive(true);
     }
     /// <summary>

@@ -177,6 +177,8 @@ public class DragonWeopenController : MonoBehaviour
     public void FireBreathEnableAnimationEvent()
     {
         SingeltonBase<SoundManager>.Instance.playPlayerSound((int)SoundManagerPlayer.FireBreathAttackSound);
+        // A switch-off still pending from the last breath would cut this one short.
+        CancelInvoke("DisableParticles");
         fireBreath[Variables.playerTextureIndex].SetActive(true);
     }
 

@@ -21,9 +21,9 @@ public class HydrantWaterController : MonoBehaviour
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.WATERSPLASHSOUND);
 
 			alreadyRun = true;
-            Instantiate(waterEffect, transform.position, Quaternion.identity);
+            waterEffect = (GameObject)Instantiate(waterEffect, transform.position, Quaternion.identity);
             waterEffect.SetActive(true);
-            // After 3 seconds StopWater deactivates the referenced waterEffect object.
+            // After 3 seconds StopWater deactivates the water spawned at the hydrant.
             Invoke("StopWater", 3f);
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Drives the right hand toward a target through Animator IK.
 /// </summary>
-[RequireComponent(typeof(Rigidbody))]
+[RequireComponent(typeof(Animator))]
 public class IKCtrl : MonoBehaviour
 {
     private Animator animator;

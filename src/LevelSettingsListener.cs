@@ -52,7 +52,7 @@ public class LevelSettingsListener : MonoBehaviour {
 	{
 		// Unity's overloaded bool test also treats destroyed objects as missing, so a destroyed
 		// Referrer is loaded again here.
-		if(!tempObj){
+		if(!tempObj && !references){
 			tempObj= (GameObject)Instantiate(Resources.Load("Referrer"));
 		}
 		if(!references){

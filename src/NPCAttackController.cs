@@ -71,9 +71,11 @@ public class NPCAttackController : MonoBehaviour {
 	}
 
 	void OnTriggerExit(Collider collide){
-		SetIdleAnim ();
-		// Animator stays on two seconds so the idle transition can play before it is disabled.
-		Invoke("SetAnimOff",2.0f);
+		if (collide.gameObject.CompareTag ("Player")) {
+			SetIdleAnim ();
+			// Animator stays on two seconds so the idle transition can play before it is disabled.
+			Invoke("SetAnimOff",2.0f);
+		}
 	}
 
 	void SetAnimOff(){

@@ -40,6 +40,9 @@ public class ObjectShake : MonoBehaviour {
 			// position, not added to the previous offset.
 			camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
 			shakeDuration -= Time.deltaTime * decreaseFactor;
+			// The last frame of the shake puts the object back at rest.
+			if (shakeDuration <= 0)
+				camTransform.localPosition = originalPos;
 		}
 		else
 		{

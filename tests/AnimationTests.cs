@@ -72,6 +72,6 @@ public class AnimationTests : GameTest
 		ik.With("ikActive", true);
 		Engine.Run(0.05f);
 		Assert.Equal(new Vector3(1, 2, 3), anim.GetIKPosition(AvatarIKGoal.RightHand));
-		Assert.NotNull(arm.GetComponent<Rigidbody>());
+		Assert.Null(arm.GetComponent<Rigidbody>());
 	}
 }

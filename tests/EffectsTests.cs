@@ -55,12 +55,13 @@ public class EffectsTests : GameTest
 		}
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Sparks").Length);
 		Assert.Equal(new Vector3(20, 0, 0), GameObject.FindGameObjectsWithTag("Sparks")[2].transform.position);
-		Assert.True(water.activeInHierarchy);
+		GameObject spray = GameObject.Find("Water(Clone)");
+		Assert.True(spray && spray.transform.position == hit[3].transform.position && !water.activeInHierarchy);
 		Assert.Contains(Src("sfx").oneShots, c => c.name == "waterSplash");
 		Assert.False(hit[4]);
 		Assert.True(Shown("wood_animation_for_boat_ 1(Clone)"));
 		Engine.Run(3);
-		Assert.False(water.activeInHierarchy || Shown("wood_animation_for_boat_ 1(Clone)"));
+		Assert.False(spray.activeInHierarchy || Shown("wood_animation_for_boat_ 1(Clone)"));
 	}
 
 	[Fact]
